@@ -84,6 +84,7 @@ namespace UnityEngine {
 
 	public class WaitForSeconds {
 		public float seconds;
+
 		public WaitForSeconds(float seconds) {
 			this.seconds = seconds;
 		}
@@ -101,6 +102,7 @@ namespace UnityEngine {
 
 	public static class Random {
 		static System.Random random = new();
+
 		public static int Range(int min, int max) {
 			return random.Next(min, max);
 		}
@@ -108,6 +110,7 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		public static string path = "PlayerPrefs.txt";
+
 		static Dictionary<string, int> Read() {
 			return File.Exists(path) ? File.ReadLines(path).Select(l => l.Split('=')).ToDictionary(kv => kv[0], kv => int.Parse(kv[1])) : new();
 		}
@@ -126,6 +129,7 @@ namespace UnityEngine {
 	public static class Application {
 		public static int loadedLevel;
 		public static bool quitting;
+
 		public static void LoadLevel(int level) {
 			loadedLevel = level;
 			Host.scene.Clear();
@@ -151,9 +155,11 @@ namespace UnityEngine {
 		public static void ReportScore(long score, string board, Action<bool> callback) {
 			Active.ReportScore(score, board, callback);
 		}
+
 		public static void ShowAchievementsUI() {
 			Active.ShowAchievementsUI();
 		}
+
 		public static void ShowLeaderboardUI() {
 			Active.ShowLeaderboardUI();
 		}
