@@ -129,9 +129,8 @@ public class GameController : MonoBehaviour {
 			guiText.text = myTimer.ToString ("F2");
 		}
 
-		// Cleared before GameOver runs so the end screen and score post happen once per finish,
-		// even if the trigger fires again.
-		if (downHillEnds) {
+		// The end screen and score post happen once per finish, even if the trigger fires again.
+		if (downHillEnds && !gameOverPanel.activeSelf) {
 			downHillEnds = false;
 			GameOver ();
 		}
